@@ -1,0 +1,4 @@
+/// <summary>
+/// The kind of a PowerUp.
+/// </summary>
+public enum PowerUpType { }
