@@ -53,4 +53,17 @@ public class ButtonGameMode : MonoBehaviour {
 				lockImage.gameObject.SetActive (true);
 		}
 	}
+
+	/// <summary>
+	/// Endurance and Arcade have no level list, so they open the play screen straight away.
+	/// </summary>
+	public void OnClick () {
+		GamePlay.Instance.GameType = gameType;
+
+		GameManager.Instance.home.SetActive (false);
+		if (gameType == GamePlay.GamePlayType.Endurance || gameType == GamePlay.GamePlayType.Arcade)
+			GameManager.Instance.levelPlay.SetActive (true);
+		else
+			GameManager.Instance.levels.SetActive (true);
+	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -17,6 +16,9 @@ public abstract class GameTest : IDisposable
 	{
 		PlayerPrefs.FilePath = Path.GetTempFileName();
 		Console.SetOut(log);
+		Application.platform = RuntimePlatform.LinuxPlayer;
+		Screen.width = 1080;
+		Screen.height = 1920;
 	}
 
 	public void Dispose()
@@ -24,8 +26,37 @@ public abstract class GameTest : IDisposable
 		PlayerLoop.End();
 	}
 
-	protected static void Set(object target, string field, object value)
+	// The game started as the example starts it: the scene built and its first frame run.
+	protected static void Launch()
 	{
-		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+		Scene.Build();
+		PlayerLoop.Frame();
+	}
+
+	// A click as the example makes it: the next frame follows.
+	protected static void Click(string name)
+	{
+		Scene.Click(name);
+		PlayerLoop.Frame();
+	}
+
+	protected static void Relaunch()
+	{
+		PlayerLoop.End();
+		Launch();
+	}
+
+	// An object of the scene by its path under the canvas, shown or not.
+	protected static GameObject At(string path)
+	{
+		Transform t = Scene.canvas.transform;
+		foreach (string name in path.Split('/'))
+			t = t.FindChild(name);
+		return t.gameObject;
+	}
+
+	protected static T At<T>(string path)
+	{
+		return At(path).GetComponent<T>();
 	}
 }

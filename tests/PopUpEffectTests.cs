@@ -12,8 +12,8 @@ public class PopUpEffectTests : GameTest
 		go.SetActive(false);
 		group = go.AddComponent<CanvasGroup>();
 		popUp = go.AddComponent<PopUpEffect>();
-		Set(popUp, "m_CanvasGroup", group);
-		Set(popUp, "m_HideOnEnable", true);
+		Scene.Set(popUp, "m_CanvasGroup", group);
+		Scene.Set(popUp, "m_HideOnEnable", true);
 		go.SetActive(true);
 	}
 
@@ -40,7 +40,7 @@ public class PopUpEffectTests : GameTest
 	[Fact]
 	public void AutoHideFadesOutAfterItsTime()
 	{
-		Set(popUp, "m_AutoHide", true);
+		Scene.Set(popUp, "m_AutoHide", true);
 		popUp.Show();
 		PlayerLoop.Run(0.6f);
 		Assert.Equal(1f, group.alpha);
