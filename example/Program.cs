@@ -8,6 +8,7 @@ public static class Program
 {
 	public static void Main(string[] args)
 	{
+		string server = null;
 		for (int i = 0; i + 1 < args.Length; i += 2)
 		{
 			if (args[i] == "--platform")
@@ -18,8 +19,10 @@ public static class Program
 				Screen.width = int.Parse(size[0]);
 				Screen.height = int.Parse(size[1]);
 			}
+			else if (args[i] == "--server")
+				server = args[i + 1];
 		}
-		Scene.Build();
+		Scene.Build(server);
 		PlayerLoop.Frame();
 
 		string line;

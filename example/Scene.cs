@@ -1,6 +1,6 @@
 // The game's scene, built in code as the scene file would hold it: every object is made under the
 // inactive canvas and its fields are set, then the canvas is shown, so each script wakes with its
-// fields set.
+// fields set. With a server, the store pages and the cross promotion are asked of it.
 using System;
 using System.Globalization;
 using System.Reflection;
@@ -11,7 +11,7 @@ public static class Scene
 {
 	public static GameObject canvas;
 
-	public static GameObject Build()
+	public static GameObject Build(string server)
 	{
 		canvas = new GameObject("Canvas");
 		canvas.SetActive(false);
@@ -125,6 +125,11 @@ public static class Scene
 		Label("Text", updatePopUp.transform, "A new version is available");
 		CheckForUpdate update = updatePopUp.gameObject.AddComponent<CheckForUpdate>();
 		update.updateNotifier = updatePopUp;
+		if (server != null)
+		{
+			update.googlePlayUrl = server + "/store.html";
+			update.itunesUrl = server + "/store.html";
+		}
 
 		PopUpEffect promoPopUp = PopUp("CrossPromotion", root);
 		CrossPromotion promo = promoPopUp.gameObject.AddComponent<CrossPromotion>();
@@ -133,6 +138,8 @@ public static class Scene
 		Set(promo, "m_Image", promoImage.AddComponent<RawImage>());
 		Set(promo, "m_ImageRT", RectOf(promoImage));
 		Set(promo, "m_CanvasRT", canvasRT);
+		if (server != null)
+			Set(promo, "m_Url", server + "/game.php");
 
 		manager.home = home;
 		manager.levels = levels;

@@ -16,6 +16,9 @@ public class CrossPromotion : MonoBehaviour
     [SerializeField]
     private RectTransform m_CanvasRT;
 
+    [SerializeField]
+    private string m_Url = "https://www.crosspromo.example/game/game.php";
+
     private JSONObject crossPromo;
     private string m_AndroidURI = string.Empty;
     private string m_IosURI = string.Empty;
@@ -34,7 +37,7 @@ public class CrossPromotion : MonoBehaviour
         form.AddField("CrossPromotion", string.Empty);
         form.AddField("ShowOn5050", string.Empty);
 
-        WWW www = new WWW("https://www.crosspromo.example/game/game.php", form);
+        WWW www = new WWW(m_Url, form);
         yield return www;
 
         if (www.error != null)

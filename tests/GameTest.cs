@@ -10,7 +10,14 @@ using Xunit;
 /// </summary>
 public abstract class GameTest : IDisposable
 {
+	// The stand-in server, on a port of this test run's own.
+	protected static readonly string server = "http://127.0.0.1:" + (20000 + Environment.ProcessId % 10000);
 	protected readonly StringWriter log = new StringWriter();
+
+	static GameTest()
+	{
+		Server.Start(20000 + Environment.ProcessId % 10000, Path.Combine(AppContext.BaseDirectory, "www"));
+	}
 
 	protected GameTest()
 	{
@@ -29,7 +36,7 @@ public abstract class GameTest : IDisposable
 	// The game started as the example starts it: the scene built and its first frame run.
 	protected static void Launch()
 	{
-		Scene.Build();
+		Scene.Build(server);
 		PlayerLoop.Frame();
 	}
 

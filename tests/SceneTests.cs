@@ -10,7 +10,7 @@ public class SceneTests : GameTest
 	public void StartUpShowsHomeAndTakesTypedCommands()
 	{
 		Console.SetIn(new StringReader("show\nclick Normal\nshow\n"));
-		Program.Main(new string[0]);
+		Program.Main(new string[] { "--server", server });
 
 		string shown = log.ToString();
 		Assert.Contains("\n  Home\n    Title 800x200 colour", shown);
@@ -47,7 +47,7 @@ public class SceneTests : GameTest
 	public void NotificationsAreCancelledInTheAppScheduledOutsideAndOpeningOneGrantsItsStars()
 	{
 		Console.SetIn(new StringReader("pause\ntap 20\ntap 20\nquit\n"));
-		Program.Main(new string[0]);
+		Program.Main(new string[] { "--server", server });
 
 		string said = log.ToString();
 		Assert.Contains("[NotifSystem] -> Start()\nNotifications cancelled\n", said);

@@ -1,0 +1,1 @@
+{"image": "{server}\/promo.png", "android_market_uri": "market:\/\/details?id=com.example.promoted", "ios_itunes_uri": "itms-apps:\/\/itunes.apple.com\/app\/id000000000", "android_bundle": "com.example.promoted", "ios_bundle": "com.example.promoted"}
