@@ -15,7 +15,7 @@ public static class Scene
 	{
 		canvas = new GameObject("Canvas");
 		canvas.SetActive(false);
-		// Sized as a CanvasScaler matching a 1080-wide reference sizes it.
+		// Sized as a CanvasScaler matching a 1080-wide reference would size it.
 		RectTransform canvasRT = RectOf(canvas);
 		canvasRT.sizeDelta = new Vector2(1080f, 1080f * Screen.height / Screen.width);
 		Transform root = canvas.transform;

@@ -75,7 +75,7 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject;
-		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+		public override string name { get { return gameObject.name; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 	}
@@ -234,7 +234,7 @@ namespace UnityEngine
 		public static int height = 1920;
 	}
 
-	public enum RuntimePlatform { LinuxPlayer, LinuxEditor, WindowsPlayer, WindowsEditor, OSXPlayer, OSXEditor, IPhonePlayer, Android }
+	public enum RuntimePlatform { LinuxPlayer, IPhonePlayer, Android }
 
 	public static class Application
 	{
