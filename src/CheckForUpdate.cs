@@ -25,10 +25,10 @@ public class CheckForUpdate : MonoBehaviour
                 Debug.Log(www.error);
             }
             else
+            if (www.text.Contains("softwareVersion"))
             {
                 // "softwareVersion" is 15 characters, so +17 starts two characters past its end;
-                // the version runs to the next "<". A missing key makes IndexOf return -1, giving
-                // 16.
+                // the version runs to the next "<". A page without the key shows nothing.
                 int startIndex = www.text.IndexOf("softwareVersion") + 17;
                 string storeVersion = www.text.Substring(startIndex);
                 int endIndex = storeVersion.IndexOf("<");
@@ -36,9 +36,10 @@ public class CheckForUpdate : MonoBehaviour
                 storeVersion = storeVersion.Trim();
 
 
-                // Versions are compared as text; only a store string sorting after the current one
-                // shows the notifier.
-                if(string.Compare(storeVersion, currentAndroidVersion) > 0)
+                // Versions are compared part by part as numbers (1.0.10 is after 1.0.9); only a newer
+                // store version shows the notifier.
+                Version newest;
+                if(Version.TryParse(storeVersion, out newest) && newest > new Version(currentAndroidVersion))
                 {
                     updateNotifier.Show();
                 }
@@ -55,6 +56,7 @@ public class CheckForUpdate : MonoBehaviour
                 Debug.Log(www.error);
             }
             else
+            if (www.text.Contains("softwareVersion"))
             {
                 int startIndex = www.text.IndexOf("softwareVersion") + 17;
                 string storeVersion = www.text.Substring(startIndex);
@@ -62,7 +64,8 @@ public class CheckForUpdate : MonoBehaviour
                 storeVersion = storeVersion.Substring(0, endIndex);
                 storeVersion = storeVersion.Trim();
 
-                if(string.Compare(storeVersion, currentIosVersion) > 0)
+                Version newest;
+                if(Version.TryParse(storeVersion, out newest) && newest > new Version(currentIosVersion))
                 {
                     updateNotifier.Show();
                 }

@@ -78,18 +78,25 @@ public class CrossPromotion : MonoBehaviour
                 m_AndroidBundle = crossPromo.GetField("android_bundle").str;
                 m_IosBundle = crossPromo.GetField("ios_bundle").str;
 
-                AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-                AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity");
-                AndroidJavaObject packageManager = ca.Call<AndroidJavaObject>("getPackageManager");
                 AndroidJavaObject launchIntent = null;
 
-                // The pop-up shows only when the launch-intent lookup for the Android bundle
-                // throws.
-                try
+                // Only Android can look the promoted app up: the launch-intent lookup for the
+                // Android bundle answers null (or throws) when it is not installed. The pop-up shows
+                // then, and always on other platforms.
+                if (Application.platform == RuntimePlatform.Android)
                 {
-                    launchIntent = packageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", m_AndroidBundle);
+                    AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                    AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity");
+                    AndroidJavaObject packageManager = ca.Call<AndroidJavaObject>("getPackageManager");
+                    try
+                    {
+                        launchIntent = packageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", m_AndroidBundle);
+                    }
+                    catch
+                    {
+                    }
                 }
-                catch
+                if (launchIntent == null)
                 {
                     m_PopUp.Show();
                 }

@@ -79,8 +79,9 @@ public class HomeSizeFit : MonoBehaviour
                 rtLockImage.sizeDelta = new Vector2(rtLockImage.sizeDelta.x, 60f);
 
                 //Buttons
-                //Olympics
-                buttonEnableOlympics.anchoredPosition = new Vector2(buttonEnableOlympics.anchoredPosition.x, -45f);
+                //Olympics (its button is only set in editions that have it)
+                if (buttonEnableOlympics)
+                    buttonEnableOlympics.anchoredPosition = new Vector2(buttonEnableOlympics.anchoredPosition.x, -45f);
             }
             else if (aspectRatio > 0.6f)
             {

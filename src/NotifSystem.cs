@@ -4,6 +4,7 @@ using UTNotifications;
 public class NotifSystem : MonoBehaviour 
 {
 	Manager notificationManager;
+	Manager.OnNotificationClickHandler clickHandler;
 
 	public bool enableTesting = true;
 
@@ -15,7 +16,7 @@ public class NotifSystem : MonoBehaviour
 
 		// The last argument to ScheduleNotification is the notification id, and it is granted as
 		// stars here, so each id must equal the stars its text promises.
-		notificationManager.OnNotificationClicked += (ReceivedNotification notification) => {
+		notificationManager.OnNotificationClicked += clickHandler = (ReceivedNotification notification) => {
 
 			MyUtils.AddExtraStars(notification.id);// give stars for opening app from notif
 			if(enableTesting) Debug.Log("Opened from notif: "+notification.id);
@@ -34,6 +35,7 @@ public class NotifSystem : MonoBehaviour
 		if(enableTesting) Debug.Log("[NotifSystem] -> OnDestroy()");
 
 		SetNotifications ();
+		notificationManager.OnNotificationClicked -= clickHandler;
 
 	}
 

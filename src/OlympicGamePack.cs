@@ -26,7 +26,9 @@ public class OlympicGamePack : MonoBehaviour
 	private IEnumerator EnableOlympicsLater()
 	{
 		yield return new WaitForSeconds(1f);
-		EnableOlympics();
+		// A second like within the second finds the pack shown already.
+		if (!buttonOlympics.activeSelf)
+			EnableOlympics();
 	}
 
 	public void EnableOlympics()

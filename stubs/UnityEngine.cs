@@ -353,16 +353,21 @@ namespace UnityEngine
 	{
 		public T Call<T>(string methodName, params object[] args)
 		{
-			// The device has no other app installed: the lookup answers a null Java object, which the engine throws for.
+			// The device has no other app installed: the launch-intent lookup answers null.
 			if (methodName == "getLaunchIntentForPackage")
-				throw new Exception("No launch intent for " + args[0]);
+				return default(T);
 			return (T)(object)new AndroidJavaObject();
 		}
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject
 	{
-		public AndroidJavaClass(string className) { }
+		public AndroidJavaClass(string className)
+		{
+			// Only Android has a Java VM behind the bridge.
+			if (Application.platform != RuntimePlatform.Android)
+				throw new Exception("No Java class " + className + " off Android");
+		}
 		public T GetStatic<T>(string fieldName) { return (T)(object)new AndroidJavaObject(); }
 	}
 }

@@ -224,6 +224,12 @@ public class SceneTests : GameTest
 		PlayerLoop.Frame();
 		Assert.Equal(new Vector2(900f, 150f), At<RectTransform>("Shop/ButtonNoAds").sizeDelta);
 		Assert.Equal(-225f, At<RectTransform>("Shop/ButtonNoAds").anchoredPosition.y);
+
+		PlayerLoop.End();
+		Scene.Build(server);
+		At<HomeSizeFit>("Home").buttonEnableOlympics = null;
+		PlayerLoop.Frame();
+		Assert.Equal(120f, At<RectTransform>("Home/ScrollView/Content/Olympics/Text Unlock Nr").sizeDelta.y);
 	}
 
 	[Fact]

@@ -19,7 +19,7 @@ public class ServerTests : GameTest
 		Assert.Equal(1f, At<CanvasGroup>("UpdateNotifier").alpha);
 
 		PlayerLoop.End();
-		Build(RuntimePlatform.IPhonePlayer, server).currentIosVersion = "1.0.3";
+		Build(RuntimePlatform.IPhonePlayer, server).currentIosVersion = "1.0.10";
 		PlayerLoop.Run(1f);
 		Assert.Equal(0f, At<CanvasGroup>("UpdateNotifier").alpha);
 
@@ -28,6 +28,11 @@ public class ServerTests : GameTest
 		PlayerLoop.Run(1f);
 		Assert.Equal(0f, At<CanvasGroup>("UpdateNotifier").alpha);
 		Assert.Contains("Connection refused", log.ToString());
+
+		PlayerLoop.End();
+		Build(RuntimePlatform.Android, server).googlePlayUrl = server + "/game.php";
+		PlayerLoop.Run(1f);
+		Assert.Equal(0f, At<CanvasGroup>("UpdateNotifier").alpha);
 	}
 
 	[Fact]
@@ -45,6 +50,10 @@ public class ServerTests : GameTest
 		Application.platform = RuntimePlatform.IPhonePlayer;
 		Click("PromoImage");
 		Assert.Contains("OpenURL: itms-apps://itunes.apple.com/app/id000000000", log.ToString());
+
+		Relaunch();
+		PlayerLoop.Run(1f);
+		Assert.Equal(1f, At<CanvasGroup>("CrossPromotion").alpha);
 	}
 
 	[Fact]
