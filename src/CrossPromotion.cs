@@ -69,7 +69,7 @@ public class CrossPromotion : MonoBehaviour
                 // Height matches the canvas; width follows the texture's aspect ratio, capped at
                 // canvas width. Example: canvas 1080x1920 with a 512x1024 texture gives 960x1920.
                 m_ImageRT.sizeDelta = new Vector2(m_ImageRT.sizeDelta.x, m_CanvasRT.sizeDelta.y);
-                m_ImageRT.sizeDelta = new Vector2(Mathf.Min((m_ImageRT.sizeDelta.y / (float)m_Image.texture.height) * (float)m_Image.texture.width, m_CanvasRT.sizeDelta.x), m_ImageRT.sizeDelta.y);
+                m_ImageRT.sizeDelta = new Vector2(Mathf.Min((m_ImageRT.sizeDelta.y / m_Image.texture.height) * m_Image.texture.width, m_CanvasRT.sizeDelta.x), m_ImageRT.sizeDelta.y);
 
                 // Store links are set only after the image loads, so HandleClick opens empty URIs
                 // before then.

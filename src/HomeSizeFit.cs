@@ -41,7 +41,7 @@ public class HomeSizeFit : MonoBehaviour
         // ratio.
         buttonsContent.sizeDelta = new Vector2(buttonsContent.sizeDelta.x * ratio, buttonsContent.sizeDelta.y);
 
-        float aspectRatio = (float)Screen.width / (float)Screen.height;
+        float aspectRatio = (float)Screen.width / Screen.height;
         // Wider screens, e.g. 1536x2048 gives 0.75, move the scroll view down to a fixed -670.
         if (aspectRatio > 0.7f)
         {

@@ -23,7 +23,7 @@ public class NotifSystem : MonoBehaviour
 
 		};
 
-		bool supported = notificationManager.Initialize (false);
+		notificationManager.Initialize (false);
 
 		// The player is back in the app, so pending reminders are dropped.
 		CancelAllNotifications ();
