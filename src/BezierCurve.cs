@@ -57,25 +57,25 @@ public class BezierCurve : MonoBehaviour
 
         Vector2 point0 = Mathfx.CubicBezier(0f, p0, p1, p2, p3);//t = 0;
         Vector2 point5 = Mathfx.CubicBezier(0.05f, p0, p1, p2, p3);//t = 0.05;
-        Vector2 point1 = Mathfx.CubicBezier(0.1f, p0, p1, p2, p3); //t = 0.1;
+        Vector2 point10 = Mathfx.CubicBezier(0.1f, p0, p1, p2, p3); //t = 0.1;
         Vector2 point15 = Mathfx.CubicBezier(0.15f, p0, p1, p2, p3);//t = 0.15;
 
-        Vector2 point45 = Mathfx.CubicBezier(0.5f, p0, p1, p2, p3); //t = 0.5;
+        Vector2 point50 = Mathfx.CubicBezier(0.5f, p0, p1, p2, p3); //t = 0.5;
         Vector2 point55 = Mathfx.CubicBezier(0.55f, p0, p1, p2, p3); //t = 0.55;
-        Vector2 point6 = Mathfx.CubicBezier(0.6f, p0, p1, p2, p3); //t = 0.6;
+        Vector2 point60 = Mathfx.CubicBezier(0.6f, p0, p1, p2, p3); //t = 0.6;
 
         // Length is estimated from two short stretches near t 0..0.15 and 0.5..0.6, totalling a
         // quarter of the range, so it is multiplied by 4.
-        aproxLength = Vector2.Distance (point0, point5) + Vector2.Distance (point5, point1) + Vector2.Distance (point1, point15) + 
-            Vector2.Distance (point45, point55) + Vector2.Distance(point55, point6);
-        Debug.Log (Vector2.Distance(point0, point5) + "     " + Vector2.Distance(point1, point15) + "   " + Vector2.Distance(point55, point6));
+        aproxLength = Vector2.Distance (point0, point5) + Vector2.Distance (point5, point10) + Vector2.Distance (point10, point15) + 
+            Vector2.Distance (point50, point55) + Vector2.Distance(point55, point60);
+        Debug.Log (Vector2.Distance(point0, point5) + "     " + Vector2.Distance(point10, point15) + "   " + Vector2.Distance(point55, point60));
         aproxLength *= 4f;
 
         // Step so samples lie about half a unit apart, e.g. length 100 gives step 0.005 and 200
         // samples; t = 1 itself is never added.
-        float atGetSize = 0.5f/aproxLength ;
+        float tStep = 0.5f/aproxLength ;
 
-        for (float t = 0; t < 1f; t += atGetSize) {
+        for (float t = 0; t < 1f; t += tStep) {
             bezierPoints.Add (Mathfx.CubicBezier (t, p0, p1, p2, p3));
         }
         points = bezierPoints.ToArray ();
