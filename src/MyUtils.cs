@@ -22,13 +22,13 @@ public class MyUtils
 {
 	private static string PrefTotalStars = "StarsTotal";
 	private static string PrefPowerUps = "PowerUpsStarsUsed";
-	private static string PrefEnduranceStarsPre = "StarsEndurance";
-	private static string PrefSpeedStarsPre = "StarsSpeed";
+	private static string PrefEnduranceStars = "StarsEndurance";
+	private static string PrefSpeedStars = "StarsSpeed";
 	private static string PrefLvlStarsPre = "StarsLVL";
 	private static string PrefLvlPerfect50Pre = "Perfect50";
 	private static string PrefAdsDisabled = "AdsDisabled";
 	private static string PrefSound = "Sound";
-	private static string PrefOlympicsEnabledPre = "OlympicsEnabled";
+	private static string PrefOlympicsEnabled = "OlympicsEnabled";
 
 	/// <summary>
 	/// Levels per pack are read in order 1 to 20 and counting stops at the first level with 0
@@ -203,13 +203,13 @@ public class MyUtils
 	{
 		get
 		{
-			return PlayerPrefs.GetInt(PrefEnduranceStarsPre);
+			return PlayerPrefs.GetInt(PrefEnduranceStars);
 		}
 		set
 		{
 			if (value > EnduranceStars)
 			{
-				PlayerPrefs.SetInt(PrefEnduranceStarsPre, value);
+				PlayerPrefs.SetInt(PrefEnduranceStars, value);
 				PlayerPrefs.Save();
 			}
 		}
@@ -219,13 +219,13 @@ public class MyUtils
 	{
 		get
 		{
-			return PlayerPrefs.GetInt(PrefSpeedStarsPre);
+			return PlayerPrefs.GetInt(PrefSpeedStars);
 		}
 		set
 		{
 			if (value > SpeedStars)
 			{
-				PlayerPrefs.SetInt(PrefSpeedStarsPre, value);
+				PlayerPrefs.SetInt(PrefSpeedStars, value);
 				PlayerPrefs.Save();
 			}
 		}
@@ -347,11 +347,11 @@ public class MyUtils
 	{
 		get
 		{
-			return PlayerPrefs.GetInt(PrefOlympicsEnabledPre, 0) == 1;
+			return PlayerPrefs.GetInt(PrefOlympicsEnabled, 0) == 1;
 		}
 		set
 		{
-			PlayerPrefs.SetInt(PrefOlympicsEnabledPre, value ? 1 : 0);
+			PlayerPrefs.SetInt(PrefOlympicsEnabled, value ? 1 : 0);
 			PlayerPrefs.Save();
 		}
 	}
